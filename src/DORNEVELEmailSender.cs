@@ -20,14 +20,14 @@ public class DORNEVELEmailSender
     {
         String msg = "<head><style>.extratext {text-align:center;font-size:40px;color:black;}.dnrfintext {text-align:center;font-size:10px;}.center {display: block;margin-left: auto;margin-right: auto;width: 50%;}</style></head><body><h1 style=\"text-align:center\">Dear "+ recipientusrname
             + "</h1> <h2 style=\"text-align:center\">Email Verification Code : </h2><p class=\"extratext\">"+extra + "</p> <p class=\"dnrfintext\">please do not reply on this email</p> </body> </html>";
-        SmtpClient client = new SmtpClient("smtp.gmail.com");
+        SmtpClient client = new SmtpClient(Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com");
         // Port 587 with EnableSsl starts as plain SMTP and upgrades to TLS through STARTTLS.
         client.Port = 587;
         client.Credentials = new System.Net.NetworkCredential(from, frompass);
         client.EnableSsl = true;
         MailMessage message=new MailMessage();
         message.From=new MailAddress(from);
-        message.Subject = "Email Test";
+        message.Subject = subject;
         message.Body=msg;
         message.IsBodyHtml = true;
         // A malformed address throws FormatException here, and a comma-separated list adds several
